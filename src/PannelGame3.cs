@@ -6,7 +6,7 @@ using System;
 /// means panel i should be shown.
 /// </summary>
 public class PannelGame3 : MonoBehaviour {	
-	public MLeftPannel[] leftpannel;
+	public MScrollLeftPannel[] leftpannel;
 	public MNewButton next;
 	public MNewButton[] btn;
 	public bool[] bntState;
@@ -102,7 +102,7 @@ public class PannelGame3 : MonoBehaviour {
 		}
 		return arr;
 	}
-	bool isLeftPannelTweening(MLeftPannel[] pans){
+	bool isLeftPannelTweening(MScrollLeftPannel[] pans){
 		for (int i = 0; i < pans.Length; i++) {
 			if (LeanTween.isTweening(pans[i].gameObject)) {
 				return true;
@@ -110,7 +110,7 @@ public class PannelGame3 : MonoBehaviour {
 		}
 		return false;
 	}
-	bool isLeftPannelShown(MLeftPannel[] pans){
+	bool isLeftPannelShown(MScrollLeftPannel[] pans){
 		for (int i = 0; i < pans.Length; i++) {
 			if ( !pans[i].hidden) {
 				return true;
