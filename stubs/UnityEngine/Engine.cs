@@ -126,7 +126,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToArray()) Call(b, message, args);
 		}
 
-		/// <summary>The topmost (lowest z) enabled collider under the pointer, through each enabled camera.</summary>
+		/// <summary>The topmost (lowest z, then the last made) enabled collider under the pointer, through each enabled camera.</summary>
 		static GameObject Hit()
 		{
 			Camera[] cameras = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Camera>())
@@ -135,7 +135,7 @@ namespace UnityEngine
 			{
 				Vector3 p = cam.ScreenToWorldPoint(Input.mousePosition);
 				Collider2D hit = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider2D>())
-					.Where(c => c.enabled && c.OverlapPoint(p)).OrderBy(c => c.transform.position.z).FirstOrDefault();
+					.Where(c => c.enabled && c.OverlapPoint(p)).Reverse().OrderBy(c => c.transform.position.z).FirstOrDefault();
 				if (hit != null) return hit.gameObject;
 			}
 			return null;
