@@ -9,6 +9,7 @@ public static partial class Scenes
 		Sounds("DownSnd", "reScene", "takeUp", "takeDown", "interest1", "interest2", "interest3", "interest4",
 			"like1", "like2", "like3", "dislike1", "dislike2", "wand", "exp");
 		GameObject face = Touchable("face", 0, 0.5f, 5, 300, 400);
+		face.transform.localScale = new Vector3(0.9f, 0.9f, 1);
 		face.AddComponent<MResizeCopier>().CopySizeOf = GameObject.Find("back");
 
 		GameObject acne = Picture("acne", 0, 0, 0, 20, 20);

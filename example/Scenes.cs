@@ -112,7 +112,7 @@ public static partial class Scenes
 		else Button("NextBtn", 5.6f, 2.9f);
 		GameObject bar = Picture("item_bar", 0, -2.85f, -1, 800, 150);
 		btn = new MNewButton[4];
-		for (int i = 0; i < 4; i++) btn[i] = NewButton("btn" + i, -3 + 2 * i, -2.85f, bar.transform);
+		for (int i = 0; i < 4; i++) btn[i] = NewButton("btn" + i, 0, -2.85f, bar.transform);
 		MPannel pannel = bar.AddComponent<MPannel>();
 		pannel.btns = Array.ConvertAll(btn, b => b.transform);
 		return bar;

@@ -30,7 +30,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object, coroutine and pending load, and rewinds game time.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in objects) g.destroyed = true;
+			foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); destroyQueue.Clear(); touching.Clear();
 			pendingLevel = null; pointerHeld = pressed = released = false; pointerTarget = null;
 			Time.time = 0; Time.timeScale = 1; Application.loadedLevelName = "";
