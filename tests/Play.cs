@@ -26,12 +26,12 @@ public abstract class Play : IDisposable
 	protected static void Click(string name) { Host.Down(name); Host.Up(); }
 
 	/// <summary>Presses the tool button, rubs the 1 x 1 layer at (x, y) with the brush that sits at the pointer plus correction, and lets go.</summary>
-	protected static void Rub(string button, float x, float y, float cx, float cy, float rows = 0.6f)
+	protected static void Rub(string button, float x, float y, float cx, float cy)
 	{
 		Host.Down(button);
-		for (int row = 0; row * 0.2f <= 2 * rows; row++)
+		for (int row = 0; row <= 6; row++)
 			foreach (float dx in row % 2 == 0 ? new[] { -0.7f, 0.7f } : new[] { 0.7f, -0.7f })
-				Host.Move(x + dx - cx, y - rows + row * 0.2f - cy);
+				Host.Move(x + dx - cx, y - 0.6f + row * 0.2f - cy);
 		Host.Up();
 	}
 
