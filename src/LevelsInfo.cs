@@ -14,16 +14,11 @@ namespace MLB.IO.Manager {
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(xml.text);
 			foreach (XmlElement level in doc.GetElementsByTagName("level")) {
-				levels.Add(new LevelInfo(level));
+				levels.Add(new LevelInfo());
 			}
 		}
 	}
 
 	public class LevelInfo {
-		public string scene;
-
-		public LevelInfo (XmlElement element) {
-			scene = element.GetAttribute("scene");
-		}
 	}
 }

@@ -6,7 +6,7 @@ using System.IO;
 
 public static class ScreenshotManager
 {
-	public static string folder = "screenshots";
+	static readonly string folder = "screenshots";
 
 	public static IEnumerator SaveExisting(byte[] bytes, string fileName, bool notify)
 	{

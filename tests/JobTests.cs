@@ -179,7 +179,7 @@ public class JobTests : Play
 		Assert.True(Get<MButton>("photo").enable);
 		Assert.False(Get<MButton>("BackBtn").visible);
 		Click("photo");
-		string saved = output.ToString().Split('\n').Single(l => l.StartsWith("[screenshot] ")).Substring(13).Trim();
+		string saved = Saved();
 		Assert.StartsWith("PrincessMagic ", Path.GetFileName(saved));
 		Assert.True(File.Exists(saved));
 
@@ -196,8 +196,7 @@ public class JobTests : Play
 		Host.Load("Game4");
 		Click("SaveBtn");
 		Assert.False(Get<MButton>("BackBtn").visible);
-		string saved = output.ToString().Split('\n').Single(l => l.StartsWith("[screenshot] ")).Substring(13).Trim();
-		byte[] png = File.ReadAllBytes(saved);
+		byte[] png = File.ReadAllBytes(Saved());
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, png.Take(4));
 		Assert.Equal(new byte[] { 0, 0, 5, 0, 0, 0, 2, 208 }, png.Skip(16).Take(8));
 		Host.Wait(0.3f);

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -33,6 +34,12 @@ public abstract class Play : IDisposable
 			foreach (float dx in row % 2 == 0 ? new[] { -0.7f, 0.7f } : new[] { 0.7f, -0.7f })
 				Host.Move(x + dx - cx, y - 0.6f + row * 0.2f - cy);
 		Host.Up();
+	}
+
+	/// <summary>The path of the one picture saved so far.</summary>
+	protected string Saved()
+	{
+		return output.ToString().Split('\n').Single(l => l.StartsWith("[screenshot] ")).Substring(13).Trim();
 	}
 
 	protected int Count(string line)

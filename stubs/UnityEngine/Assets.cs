@@ -56,7 +56,7 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		public static string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		static readonly string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 

@@ -35,12 +35,10 @@ namespace UnityEngine
 			if (go) go.keepOnLoad = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-
 		/// <summary>Deep-copies a GameObject with its children and its components' fields; the copy is active.</summary>
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			var source = (GameObject)original;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CloneTree(source, null, map);
 			copy.name = source.name + "(Clone)";
@@ -49,7 +47,7 @@ namespace UnityEngine
 				if (pair.Value is Component c && !(c is Transform)) CopyFields(pair.Key, c, map);
 			foreach (var pair in map)
 				if (pair.Value is MonoBehaviour b) Engine.Awaken(b);
-			return original is GameObject ? copy : map[original];
+			return copy;
 		}
 
 		static GameObject CloneTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
