@@ -4,14 +4,14 @@ public static partial class Scenes
 {
 	/// <summary>
 	/// The iron (DragItem, which no scene of this code uses): it slides in when sent setEnable,
-	/// steams on the water and leaves the burn's mark on the shirt.
+	/// steams on the water and irons the burn: its Drawing paints clean cloth over the burnt mark,
+	/// and the burn matches the iron's brush once the whole mark has been ironed over.
 	/// </summary>
 	static void Iron()
 	{
 		MainCamera();
 		Sounds("iron_take", "iron_place", "ding");
 		Button("next", 5.6f, 2.9f).enable = false;
-		SpriteRenderer shirt = Layer("shirt", 0, 0, Color.white);
 		SpriteRenderer crash = Picture("crash", 3, 2.5f, 1, 100, 100).GetComponent<SpriteRenderer>();
 		Texture2D burn = crash.sprite.texture;
 		for (int y = 40; y < 60; y++)
@@ -27,8 +27,8 @@ public static partial class Scenes
 		iron.AddComponent<AudioSource>().clip = AudioClip.Create("iron", 4000, 1, 8000, false);
 		iron.AddComponent<MSound>();
 		Drawing drawing = iron.AddComponent<Drawing>();
-		drawing.brushTexture = crash.sprite;
-		drawing.drawTo = shirt;
+		drawing.brushTexture = Blank(burn.width, burn.height, Color.white, "cloth");
+		drawing.drawTo = crash;
 		DragItem item = iron.AddComponent<DragItem>();
 		item.tool = iron;
 		item.crash = crash;

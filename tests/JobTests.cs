@@ -257,7 +257,12 @@ public class JobTests : Play
 		Assert.Equal(1, Count("[sound] iron"));
 		Assert.False(Get<Collider2D>("water(Clone)").enabled);
 		Host.Up();
-		Assert.Contains("[sound] ding", output.ToString());
+		Assert.Equal(1, Count("[sound] iron_place"));
+		Assert.DoesNotContain("[sound] ding", output.ToString());
+		Assert.False(Get<MButton>("next").enable);
+		Assert.True(iron.GetComponent<Renderer>().enabled);
+		Rub("iron", 3, 2.5f, 0, 0);
+		Assert.Equal(1, Count("[sound] ding"));
 		Assert.True(Get<MButton>("next").enable);
 		Host.Wait(1.1f);
 		Assert.False(iron.GetComponent<Renderer>().enabled);
