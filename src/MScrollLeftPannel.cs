@@ -20,7 +20,7 @@ public class MScrollLeftPannel : MonoBehaviour {
 	private bool once;
 	private bool beOn;
 
-	private MNewButton[] btn;
+	private MNewButton[] btn = new MNewButton[0];
 	private Vector3 oldPosition;
 	private int I;
 
@@ -83,7 +83,7 @@ public class MScrollLeftPannel : MonoBehaviour {
 			float pX = transform.position.x + GetComponent<Renderer>().bounds.size.x/10f;
 
 			btnUp.position = new Vector3(pX, transform.position.y-(gameObject.GetComponent<Renderer>().bounds.size.y/7)*(0 - offset), btnUp.position.z);
-			btnDown.position = new Vector3(pX, transform.position.y-(gameObject.GetComponent<Renderer>().bounds.size.y/7)*(6 - offset), btnUp.position.z);
+			btnDown.position = new Vector3(pX, transform.position.y-(gameObject.GetComponent<Renderer>().bounds.size.y/7)*(6 - offset), btnDown.position.z);
 			// Markers use tenths of the height: y + 3.5h/10 and y - 3.5h/10, one on each side
 			// edge.
 			offset = 4.5f;

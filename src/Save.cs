@@ -41,6 +41,7 @@ public class Save : MonoBehaviour
         screen.Apply();
 
         StartCoroutine(ScreenshotManager.SaveExisting(screen.EncodeToPNG(), "Princess "+DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss"), false));
+        Destroy(screen);
 
         Invoke ("ShowBtn", 0.5f);
 
@@ -65,6 +66,6 @@ public class Save : MonoBehaviour
 
     void restoreNext()
     {
-        LeanTween.alpha(flashlight, 0, 0.3f).setOnComplete(restoreNext);
+        LeanTween.alpha(flashlight, 0, 0.3f);
     }
 }

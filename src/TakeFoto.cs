@@ -46,6 +46,7 @@ public class TakeFoto : MonoBehaviour
         screen.Apply();
 
         StartCoroutine(ScreenshotManager.SaveExisting(screen.EncodeToPNG(), "PrincessMagic " + DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss"), false));
+        Destroy(screen);
 
     }
 
@@ -57,7 +58,7 @@ public class TakeFoto : MonoBehaviour
     void restoreNext()
     {
         pauseBtn.gameObject.SetActive(true);
-        LeanTween.alpha(flashlight, 0, 0.3f).setOnComplete(restoreNext);
+        LeanTween.alpha(flashlight, 0, 0.3f);
     }
 
 

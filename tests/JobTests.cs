@@ -166,6 +166,16 @@ public class JobTests : Play
 	public void Game4DressesTheFaceCelebratesTakesThePhotoAndEndsInMenu()
 	{
 		Host.Load("Game4");
+		// A panel with no camera and no buttons slides in and out as well.
+		MScrollLeftPannel plain = Get<MScrollLeftPannel>("pannel3");
+		plain.cam = null;
+		Click("btn3");
+		Host.Wait(1.1f);
+		Assert.False(plain.hidden);
+		Click("btn3");
+		Host.Wait(1.1f);
+		Assert.True(plain.hidden);
+
 		Click("btn0");
 		Host.Wait(1.1f);
 		Click("dress_1a");
@@ -182,6 +192,8 @@ public class JobTests : Play
 		string saved = Saved();
 		Assert.StartsWith("PrincessMagic ", Path.GetFileName(saved));
 		Assert.True(File.Exists(saved));
+		Host.Wait(0.7f);
+		Assert.False(LeanTween.isTweening(GameObject.Find("flashlight")));
 
 		Click("NextBtn");
 		Engine.Frame();
@@ -203,6 +215,7 @@ public class JobTests : Play
 		Assert.True(Get<SpriteRenderer>("flashlight").color.a > 0.5f);
 		Host.Wait(0.4f);
 		Assert.Equal(0, Get<SpriteRenderer>("flashlight").color.a, 3);
+		Assert.False(LeanTween.isTweening(GameObject.Find("flashlight")));
 		Assert.True(Get<MButton>("BackBtn").visible);
 	}
 

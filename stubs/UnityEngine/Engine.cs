@@ -187,6 +187,7 @@ namespace UnityEngine
 				if (obj.destroyed) continue;
 				if (obj is GameObject g) DestroyObject(g);
 				else if (obj is Component c) DestroyComponent(c);
+				else obj.destroyed = true;
 			}
 		}
 

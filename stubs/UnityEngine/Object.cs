@@ -26,7 +26,7 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object other && this == other; }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
-		/// <summary>Destroys a GameObject or Component at the end of the frame; null is ignored.</summary>
+		/// <summary>Destroys an object (a GameObject, a Component or a texture) at the end of the frame; null is ignored.</summary>
 		public static void Destroy(Object obj) { if (obj) Engine.QueueDestroy(obj); }
 
 		public static void DontDestroyOnLoad(Object target)
