@@ -45,7 +45,7 @@ public class Polotentse : MonoBehaviour {
 		float alpha = (float)(Count-defeatedCount)/(float)Count;
 
 		if (alpha == 0)
-			dellHair ();
+			deleteDrops ();
 		if (defeatedCount == Count) {
 			Debug.Log ("NEXT!");
 			getSound ("exp").play ();
@@ -58,7 +58,7 @@ public class Polotentse : MonoBehaviour {
 		}
 	}
 
-	private void dellHair() {
+	private void deleteDrops() {
 		Destroy (GameObject.Find ("WaterOnFace_container"));
 	}
 

@@ -89,7 +89,7 @@ public class Shower : MonoBehaviour
         if (dirtyRate == 0)
         {
 
-            LeanTween.alpha(dirt, dirtyRate, 2).setOnComplete(dellDirt);
+            LeanTween.alpha(dirt, dirtyRate, 2).setOnComplete(deleteDirt);
             LeanTween.alpha(witchHair, dirtyRate, 1).setOnComplete(setCleanHair);
 
             switch (Random.Range(0, 3))
@@ -111,7 +111,7 @@ public class Shower : MonoBehaviour
 
     }
 
-    void dellDirt()
+    void deleteDirt()
     {
         Destroy(dirt);
     }

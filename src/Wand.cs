@@ -49,9 +49,9 @@ public class Wand : MonoBehaviour
             {
                 getSound("shampoo").play();
             }
-            // dummy counts the bubble when its scale tween ends, against the live child count of
+            // countBubble counts the bubble when its scale tween ends, against the live child count of
             // Bubbles_container.
-            LeanTween.scale(coll.gameObject, new Vector3(1f, 1f, 1f), 2).setOnComplete(dummy);
+            LeanTween.scale(coll.gameObject, new Vector3(1f, 1f, 1f), 2).setOnComplete(countBubble);
             LeanTween.alpha(coll.gameObject, 1, 1);
             coll.enabled = false;
         }
@@ -71,7 +71,7 @@ public class Wand : MonoBehaviour
             // under the tool once ready returns.
             ready = false;
             Invoke("setReady", 1f);
-            LeanTween.alpha(coll.gameObject, 0, 0.5f).setOnComplete(dummy2);
+            LeanTween.alpha(coll.gameObject, 0, 0.5f).setOnComplete(countEyebrow);
             gameObject.GetComponent<MAnimationOnce>().play = true;
             coll.enabled = false;
         }
@@ -92,7 +92,7 @@ public class Wand : MonoBehaviour
         }
     }
 
-    void dummy()
+    void countBubble()
     {
         defeatedCount++;
         if (defeatedCount == GameObject.Find("Bubbles_container").transform.childCount)
@@ -119,7 +119,7 @@ public class Wand : MonoBehaviour
         }
     }
 
-    void dummy2()
+    void countEyebrow()
     {
         defeatedCount++;
         int Count=0;
