@@ -125,15 +125,15 @@ public class DragItem : MonoBehaviour {
 		if (first != second)
 			return false;
 		
-		var equalCount = 0;
+		var differentCount = 0;
 		for (int i = 0; i < first; i++)
 		{
 			if (firstPixels[i] != secondPixels[i]){
-				equalCount += 1;
+				differentCount += 1;
 			}
 			// Counts differing pixels and fails once they pass 2%. With 1000 pixels, 20
 			// differences still match and 21 fail.
-			if (equalCount > first * 0.02) {
+			if (differentCount > first * 0.02) {
 				return false;
 			}
 		}

@@ -206,11 +206,11 @@ public class PannelGame0 : MonoBehaviour {
 		{
 			// Per-tool limit on opaque pixels: 20% for tool 0 and 0.5% for tools 1 and 2. Any
 			// other index gets 0, so one opaque pixel fails.
-			float AccuracyPercent = 0;
+			float accuracyPercent = 0;
 			switch (I) {
-				case 0: AccuracyPercent = 20; break;
+				case 0: accuracyPercent = 20; break;
 				case 1:
-				case 2: AccuracyPercent = 0.5f; break;
+				case 2: accuracyPercent = 0.5f; break;
 			}
 
 			Drawing dr = currentTool.GetComponent<Drawing> ();
@@ -218,7 +218,7 @@ public class PannelGame0 : MonoBehaviour {
 			Texture2D brush = dr.brushTexture.texture;
 			Texture2D scene = dr.drawTo.sprite.texture;
 			//is empty?
-			if (IsEmptyTexture(scene, AccuracyPercent)) {
+			if (IsEmptyTexture(scene, accuracyPercent)) {
 				Debug.Log("NEXT!");
 
 				switch(Random.Range(0, 3))

@@ -186,14 +186,14 @@ public class PannelGame1 : MonoBehaviour
 	private void OnUp() {
 		currentTool.transform.position = oldPosition;
 		if(currentTool.GetComponent<Drawing>()) {
-			float CheckPixel = 0f;
-			// Pixel threshold for the emptiness check. Tool 0 uses 20, tools 1 and 2 use 0.5, and
+			float accuracyPercent = 0f;
+			// Percent threshold for the emptiness check. Tool 0 uses 20, tools 1 and 2 use 0.5, and
 			// any other index keeps 0.
 			switch (I)
 			{
-			case 0: CheckPixel = 20f; break;
+			case 0: accuracyPercent = 20f; break;
 			case 1:
-			case 2: CheckPixel = 0.5f; break;
+			case 2: accuracyPercent = 0.5f; break;
 			}
 			Drawing drawing = currentTool.GetComponent<Drawing>();
 			
@@ -204,7 +204,7 @@ public class PannelGame1 : MonoBehaviour
 			
 			// When the painted layer counts as empty, it fades out, this tool retires, and the
 			// next one unlocks.
-			if(PannelGame0.IsEmptyTexture(drawTotex, CheckPixel)) {
+			if(PannelGame0.IsEmptyTexture(drawTotex, accuracyPercent)) {
 				Debug.Log("HERE!");
 				LeanTween.alpha(drawing.drawTo.gameObject, 0, 1);
 				bntState[I] = false;
