@@ -9,7 +9,7 @@ public class AcneFixScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		rend = GetComponent<Renderer>() as SpriteRenderer;
+		rend = GetComponent<SpriteRenderer>();
 	}
 	
 	// Update is called once per frame

@@ -37,7 +37,7 @@ public class MScrollLeftPannel : MonoBehaviour {
 		if (btns.Length != 0) {	
 			btn = new MNewButton[btns.Length];
 			for (int i = 0; i < btns.Length;i++){
-				btn[i] = btns[(i)].gameObject.GetComponent<MNewButton>();
+				btn[i] = btns[i].gameObject.GetComponent<MNewButton>();
 			}
 
 			// Buttons are stacked vertically; i = 0 gets the top slot, at y plus step times
@@ -47,17 +47,16 @@ public class MScrollLeftPannel : MonoBehaviour {
 			Vector3 btnsize = btnB.size;
 			float width = btnsize.y * btns.Length;
 
-			if(width > base.gameObject.GetComponent<Renderer>().bounds.size.y)
+			if(width > gameObject.GetComponent<Renderer>().bounds.size.y)
 			{
 				// Shrink factor, from the panel height over the total button height.
-				width = base.gameObject.GetComponent<Renderer>().bounds.size.y/width;
+				width = gameObject.GetComponent<Renderer>().bounds.size.y/width;
 			} else {
 				width = 1;
 			}
 
 			for (int i = 0; i < btns.Length; i++) {
-				float mpX = 0;
-				mpX = transform.position.x + GetComponent<Renderer>().bounds.size.x/10f;
+				float mpX = transform.position.x + GetComponent<Renderer>().bounds.size.x/10f;
 
 
 				Transform mt = btns[i];

@@ -6,7 +6,7 @@ public class NextClock : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        t = GetComponent<Renderer>() as SpriteRenderer;
+        t = GetComponent<SpriteRenderer>();
 	}
 
 	/// <summary>

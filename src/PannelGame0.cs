@@ -31,7 +31,7 @@ public class PannelGame0 : MonoBehaviour {
 
 	void Start () {
 		// One panel height below the start; the panel slides there once Next is enabled.
-		target = base.gameObject.transform.position.y - (((base.gameObject.GetComponent<Renderer>().bounds.size.y))/1f);
+		target = gameObject.transform.position.y - gameObject.GetComponent<Renderer>().bounds.size.y;
 		next.enable = false;
 		
 		// Spots survive scene loads. OnDestroy removes them unless match-three was chosen.
@@ -55,7 +55,7 @@ public class PannelGame0 : MonoBehaviour {
 															// spots.
 															loadNext=true;
 															MMusic.stopAll();
-															GameObject.Find ("Music").GetComponent<AudioSource> ().clip = Resources.Load ("sounds/Update 27.01.2016/match3_music")as AudioClip; 
+															GameObject.Find ("Music").GetComponent<AudioSource> ().clip = Resources.Load<AudioClip> ("sounds/Update 27.01.2016/match3_music"); 
 															GameObject.Find ("Music").GetComponent<AudioSource> ().Play ();
 															Game.instance.showMacth3 ();
 		};
@@ -147,9 +147,9 @@ public class PannelGame0 : MonoBehaviour {
 			Debug.Log(bntState[bntState.Length-1] + " next");
 			if(!LeanTween.isTweening(gameObject))
 			{
-				if(base.gameObject.transform.position.y != target)
+				if(gameObject.transform.position.y != target)
 				{
-					LeanTween.move(base.gameObject, new Vector3(0, target, 0), 3f);
+					LeanTween.move(gameObject, new Vector3(0, target, 0), 3f);
 				}
 			}
 		}
@@ -215,7 +215,6 @@ public class PannelGame0 : MonoBehaviour {
 
 			Drawing dr = currentTool.GetComponent<Drawing> ();
 			dr.OnMouseUp ();
-			Texture2D brush = dr.brushTexture.texture;
 			Texture2D scene = dr.drawTo.sprite.texture;
 			//is empty?
 			if (IsEmptyTexture(scene, accuracyPercent)) {
@@ -262,8 +261,7 @@ public class PannelGame0 : MonoBehaviour {
 		do {
 			float x = Random.Range(MApplication.instance.worldViewArea.xMin, MApplication.instance.worldViewArea.xMax);
 			float y = Random.Range(MApplication.instance.worldViewArea.yMin, MApplication.instance.worldViewArea.yMax);
-			float z = 0;
-			n.Set(x, y, z);
+			n.Set(x, y, 0);
 		} while(!face.GetComponent<Collider2D>().OverlapPoint(n));
 		return n;
 	}

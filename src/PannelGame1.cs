@@ -150,10 +150,8 @@ public class PannelGame1 : MonoBehaviour
 	}
 
 	private void OnDown() {
-		// The int overload excludes 4, so r is 0 to 3 and the default branch covers 3.
-		int r = (int)Random.Range (0, 4);
-
-		switch (r)
+		// The int overload excludes 4, so the result is 0 to 3 and the default branch covers 3.
+		switch (Random.Range (0, 4))
 		{
 		case 0 : getSound("interest1").play (); 
 			break;
@@ -199,7 +197,6 @@ public class PannelGame1 : MonoBehaviour
 			
 			drawing.OnMouseUp();
 			
-			Texture2D tex = drawing.brushTexture.texture;
 			Texture2D drawTotex = drawing.drawTo.sprite.texture;
 			
 			// When the painted layer counts as empty, it fades out, this tool retires, and the

@@ -40,7 +40,7 @@ public class PannelGame2 : MonoBehaviour {
 			getSound("UpSnd").play();
 			loadNext = true;
 			MMusic.stopAll();
-			(GameObject.Find("Music")).GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("sounds/Update 27.01.2016/match3_music");
+			GameObject.Find("Music").GetComponent<AudioSource>().clip = Resources.Load<AudioClip>("sounds/Update 27.01.2016/match3_music");
 			GameObject.Find("Music").GetComponent<AudioSource>().Play();
 			Game.instance.showMacth3 ();
 		};
@@ -228,7 +228,6 @@ public class PannelGame2 : MonoBehaviour {
 
 			Drawing d = currentTool.GetComponent<Drawing> ();
 			d.OnMouseUp ();
-			Texture2D brush = d.brushTexture.texture;
 			Texture2D draw = d.drawTo.sprite.texture;
 			// This step passes once the layer is almost fully erased.
 			if (IsEmptyTexture (draw, percent)) {

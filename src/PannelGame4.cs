@@ -180,8 +180,7 @@ public class PannelGame4 : MonoBehaviour
 		if (!once) {
 			if (GameObject.Find ("face_normal")) {
 				once = true;
-				SpriteRenderer tmp = GameObject.Find ("face_normal").GetComponent<SpriteRenderer> ();
-				tmp.sprite = Resources.Load<Sprite> ("img/girl_normal_1_0");
+				GameObject.Find ("face_normal").GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("img/girl_normal_1_0");
 			}
 		}
 	}

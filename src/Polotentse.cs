@@ -42,7 +42,7 @@ public class Polotentse : MonoBehaviour {
 	private void counter() {
 		defeatedCount++;
 		// For example, with Count 4 the value runs 0.75, 0.5, 0.25, 0.
-		float alpha = (float)(Count-defeatedCount)/(float)Count;
+		float alpha = (float)(Count-defeatedCount)/Count;
 
 		if (alpha == 0)
 			deleteDrops ();
