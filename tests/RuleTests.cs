@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the features rest on.</summary>
 public class RuleTests : Play
 {
 	static Texture2D Clear() { return Scenes.Blank(100, 100, Color.clear).texture; }

@@ -3,8 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job, played through the example as a player would.</summary>
-public class JobTests : Play
+/// <summary>One test a feature, played through the example as a player would.</summary>
+public class PlayTests : Play
 {
 	[Fact]
 	public void StartLaysOutTheViewTheBarAndTheSprites()
