@@ -7,11 +7,11 @@ using UnityEngine;
 public class MPannel : MonoBehaviour {
 	public Transform[] btns;
 
-	bool hasB;
+	bool wideBack;
 	public bool once;
 
 	void Start () {
-		hasB = Camera.main.GetComponent<Game>().back.transform.localScale.x > 1.1f;
+		wideBack = Camera.main.GetComponent<Game>().back.transform.localScale.x > 1.1f;
 		Bounds b = GetComponent<Renderer>().bounds;
 		Vector3 size = b.size;
 		float max = size.x;
@@ -66,7 +66,7 @@ public class MPannel : MonoBehaviour {
 			Vector3 pos = transform.position;
 			// The panel's bottom edge sits on the view's bottom edge, and drops a further 0.4 when
 			// the back is wider than 1.1.
-			pos.y = MApplication.instance.worldViewArea.yMin + (GetComponent<Renderer>().bounds.size.y/2f) - (hasB?0.4f:0f);
+			pos.y = MApplication.instance.worldViewArea.yMin + (GetComponent<Renderer>().bounds.size.y/2f) - (wideBack?0.4f:0f);
 			transform.position = pos;
 			once = true;
 		}

@@ -285,15 +285,15 @@ public class PannelGame0 : MonoBehaviour {
 	{
 		Color[] pixels = aFirstTexture.GetPixels();
 
-		int iterT = pixels.Length;
+		int pixelCount = pixels.Length;
 		int sum = 0;
 
-		for (int i = 0; i < iterT; i++)
+		for (int i = 0; i < pixelCount; i++)
 		{
 			if (pixels[i].a != 0)
 				sum++;
 
-			if (sum > (iterT*(accuracyPercent/100)))
+			if (sum > (pixelCount*(accuracyPercent/100)))
 				return false;
 		}
 
